@@ -1,0 +1,13 @@
+using Newtonsoft.Json;
+using Utility;
+using WebLog;
+
+namespace IntelligentPlanning
+{
+    public class XlylMoneyResponse : DzylResponse<DzylMoney> { }
+
+    public class XlzyBetNumber : DzylBetNumber
+    {
+        public int mode { get; set; }
+    }
+}

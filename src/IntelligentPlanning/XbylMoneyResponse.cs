@@ -1,0 +1,8 @@
+using Newtonsoft.Json;
+using Utility;
+using WebLog;
+
+namespace IntelligentPlanning
+{
+    public class XbylMoneyResponse : DzylResponse<DzylMoney> { }
+}
