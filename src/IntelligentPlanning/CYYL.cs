@@ -122,7 +122,7 @@ namespace IntelligentPlanning
                 var obj = JsonConvert.DeserializeObject<CyResult<CyMemberInfo>>(memo1);
                 if (obj.success)
                 {
-                    Class11.scaccountData_0.BankBalance = (double)obj.items.balanceAmount;
+                    WebHelper.Agent.AccountData.BankBalance = (double)obj.items.balanceAmount;
                 }
             }
             catch
@@ -143,7 +143,7 @@ namespace IntelligentPlanning
             string strPrize = string.Empty;
             try
             {
-                string key = $"{Class11.scaccountData_0.PTID}_{pType}_{playName}";
+                string key = $"{WebHelper.Agent.AccountData.PTID}_{pType}_{playName}";
                 if (PrizeStorage.TryGetValue(key, out string pValue))
                     return pValue;
 
@@ -172,7 +172,7 @@ namespace IntelligentPlanning
         {
             mixPrize = string.Empty;
 
-            if (Class11.configurationStatus_0.Lottery.Group == ConfigurationStatus.LotteryGroup.GPSSC)
+            if (WebHelper.Agent.AppConfig.Lottery.Group == ConfigurationStatus.LotteryGroup.GPSSC)
             {
                 if (playName.Contains("龙虎") && !playName.Contains("新"))
                 {
@@ -205,11 +205,11 @@ namespace IntelligentPlanning
             try
             {
                 string memo = string.Empty;
-                var status = WebLoginMain(Class11.scaccountData_0.PTID, Class11.scaccountData_0.PTPW, ref memo);
+                var status = WebLoginMain(WebHelper.Agent.AccountData.PTID, WebHelper.Agent.AccountData.PTPW, ref memo);
 
                 if (!status)
                 {
-                    AppStatus.AddErrorMessage(new Models.ExecutionHistory()
+                    AppStatus.AddErrorMessage(new global::Models.ExecutionHistory()
                     {
                         Type = "登入展延失败",
                         Message = "无法自动重新登入(" + memo + ")"
@@ -220,7 +220,7 @@ namespace IntelligentPlanning
             }
             catch (Exception ex)
             {
-                AppStatus.AddErrorMessage(new Models.ExecutionHistory()
+                AppStatus.AddErrorMessage(new global::Models.ExecutionHistory()
                 {
                     Type = "登入展延失败",
                     Message = "无法自动重新登入(" + ex.Message + ")"
@@ -275,13 +275,13 @@ namespace IntelligentPlanning
                     if (plan.IsMNBets) continue;
 
                     GameID = GetBetsLotteryID(plan.Type);
-                    var dic = plan.Dictionary_0;
+                    var dic = plan.BetNumberDic;
                     foreach (var key in dic.Keys)
                     {
                         var info = dic[key];
                         foreach (var key2 in info.Keys)
                         {
-                            if (!plan.method_0(key2, true))
+                            if (!plan.IsSkip(key2, true))
                             {
                                 decimal unitMoney = GetUnitMoney(plan.UnitType);
 
@@ -289,7 +289,7 @@ namespace IntelligentPlanning
                                 var pb = plan.GetPTNumberList(info[key2]);
 
                                 int times = Convert.ToInt32(plan.AutoTimes(key2, true));
-                                int betCount = Class1.GetBetsCodeCount(plan.GetPTNumberList(info[key2]), plan.Play, plan.RXWZ);
+                                int betCount = CommFunc.GetBetsCodeCount(plan.GetPTNumberList(info[key2]), plan.Play, plan.RXWZ);
 
                                 decimal betAmount = times * betCount * unitMoney;
                                 var sAllprize = GetPrize(firstPlan.Type, plan.Play);
@@ -326,16 +326,16 @@ namespace IntelligentPlanning
                     return true;
                 }
 
-                var response = HttpHelper.GetResponse1(ref strResult, url, "POST", orders.ToJson(), url, Class11.int_7, "UTF-8", true, "", true);
+                var response = HttpHelper.GetResponse1(ref strResult, url, "POST", orders.ToJson(), url, WebHelper.Agent.BetsTimeout, "UTF-8", true, "", true);
                 if (response == HttpStatusCode.Unauthorized)
                 {
-                    AgainLoginMain(Class11.configurationStatus_0.Lottery.Type, strResult, 10, false);
+                    AgainLoginMain(WebHelper.Agent.AppConfig.Lottery.Type, strResult, 10, false);
                     return false;
                 }
                 else if (response != HttpStatusCode.OK)
                 {
                     pHint = "投注失败";
-                    WebLog.WebLogAgent.Error("投注报错: " + Class11.ptbase_0.Expect + " " + strResult);
+                    WebLog.WebLogAgent.Error("投注报错: " + WebHelper.Agent.CurrentPlatform.Expect + " " + strResult);
                     return false;
                 }
 
@@ -350,7 +350,7 @@ namespace IntelligentPlanning
             }
             catch (Exception ex)
             {
-                Class10.smethod_6(ex.ToString(), "");
+                LogHelper.WriteError(ex.ToString(), "");
                 WebLog.WebLogAgent.Error("投注报错: " + ex.Message + " " + ex.StackTrace);
                 pHint = ex.Message;
                 return false;
@@ -365,7 +365,7 @@ namespace IntelligentPlanning
         public override string GetBetsLotteryID(ConfigurationStatus.LotteryType pType)
         {
             string val;
-            if (Class11.scaccountData_0.Configuration.LotteryPlatformMapping.TryGetValue(pType.ToString(), out val))
+            if (WebHelper.Agent.AccountData.Configuration.LotteryPlatformMapping.TryGetValue(pType.ToString(), out val))
             {
                 return val;
             }
@@ -381,9 +381,9 @@ namespace IntelligentPlanning
         public override string GetNumberList1(List<string> pNumberList, string playName, List<int> pRXWZ = null)
         {
             string strNumberCode = "";
-            if (Class11.configurationStatus_0.Lottery.Group == ConfigurationStatus.LotteryGroup.GPSSC)
+            if (WebHelper.Agent.AppConfig.Lottery.Group == ConfigurationStatus.LotteryGroup.GPSSC)
             {
-                if (Class1.smethod_258(playName))
+                if (CommFunc.IsSingleEntryPlay(playName))
                 {
                     List<string> list = new List<string>();
                     for (int i = 0; i < pNumberList.Count; i++)
@@ -392,7 +392,7 @@ namespace IntelligentPlanning
                         item = string.Join(",", item.ToCharArray().Select(t => t.ToString()).ToArray());
                         list.Add(item);
                     }
-                    strNumberCode = Class1.smethod_95(list, "|");
+                    strNumberCode = CommFunc.JoinNumbers(list, "|");
 
                     strNumberCode = strNumberCode.Replace("*", "");
                 }
@@ -424,7 +424,7 @@ namespace IntelligentPlanning
                     strNumberCode = string.Join(",", pNumberList.ToArray());
                 }
             }
-            else if (Class11.configurationStatus_0.Lottery.Group == ConfigurationStatus.LotteryGroup.GPPK10)
+            else if (WebHelper.Agent.AppConfig.Lottery.Group == ConfigurationStatus.LotteryGroup.GPPK10)
             {
                 string[] arrayNum = pNumberList.ToArray();
                 if (playName.Contains("复式"))
@@ -441,7 +441,7 @@ namespace IntelligentPlanning
                 }
 
             }
-            else if (Class11.configurationStatus_0.Lottery.Group == ConfigurationStatus.LotteryGroup.GP3D)
+            else if (WebHelper.Agent.AppConfig.Lottery.Group == ConfigurationStatus.LotteryGroup.GP3D)
             {
                 string[] arrnum = pNumberList.ToArray();
                 if(playName.Contains("三同号通选三同号通选") || playName.Contains("三连号通选三连号通选")){
@@ -476,7 +476,7 @@ namespace IntelligentPlanning
         public override string GetPlayMethodID(ConfigurationStatus.LotteryType pType, string playName)
         {
             string strMethodCode = "";
-            if (Class11.configurationStatus_0.Lottery.Group == ConfigurationStatus.LotteryGroup.GPSSC)
+            if (WebHelper.Agent.AppConfig.Lottery.Group == ConfigurationStatus.LotteryGroup.GPSSC)
             {
                 switch (playName)
                 {
@@ -702,7 +702,7 @@ namespace IntelligentPlanning
                         break;
                 }
             }
-            else if (Class11.configurationStatus_0.Lottery.Group == ConfigurationStatus.LotteryGroup.GPPK10)
+            else if (WebHelper.Agent.AppConfig.Lottery.Group == ConfigurationStatus.LotteryGroup.GPPK10)
             {
                 switch (playName)
                 {
@@ -735,7 +735,7 @@ namespace IntelligentPlanning
                         break;
                 }
             }
-            else if (Class11.configurationStatus_0.Lottery.Group == ConfigurationStatus.LotteryGroup.GP3D)
+            else if (WebHelper.Agent.AppConfig.Lottery.Group == ConfigurationStatus.LotteryGroup.GP3D)
             {
                 switch (playName)
                 {

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Threading;
+using IntelligentPlanning;
 using WebSocketSharp;
 using static IntelligentPlanning.ConfigurationStatus;
 
@@ -33,8 +34,8 @@ namespace Utility
         /// </summary>
         public static void Start(string line)
         {
-            Class11.ptbase_0.Expect = string.Empty;
-            Class1.NextExpect = string.Empty;
+            WebHelper.Agent.CurrentPlatform.Expect = string.Empty;
+            CommFunc.NextExpect = string.Empty;
 
             if (ws != null && ws.ReadyState == WebSocketState.Open)
             {
@@ -123,8 +124,8 @@ namespace Utility
 
                 // Only a message for the configured game reaches the planner, and expect is the
                 // next round stored for that game.
-                if (LotteryName.Equals(Class11.configurationStatus_0.Lottery.Type.ToString())
-                    && expectDic.TryGetValue(Class11.configurationStatus_0.Lottery.Type.ToString(), out expect))
+                if (LotteryName.Equals(WebHelper.Agent.AppConfig.Lottery.Type.ToString())
+                    && expectDic.TryGetValue(WebHelper.Agent.AppConfig.Lottery.Type.ToString(), out expect))
                 {
                     backgroundWorker = new BackgroundWorker();
                     backgroundWorker.DoWork += (obj, args) =>
@@ -136,16 +137,16 @@ namespace Utility
                             try
                             {
                                 // Polls every 500 ms, at most 100 times (about 50 s), until no
-                                // entry of list_1 has the current round. It then advances to
+                                // entry of SendingPlanList has the current round. It then advances to
                                 // expect and passes periods and last5_num as one tab-separated
                                 // line.
-                                if (!Class11.list_1.Any(t => t.Expect.Equals(Class11.ptbase_0.Expect)))
+                                if (!WebHelper.Agent.SendingPlanList.Any(t => t.CurrentExpect.Equals(WebHelper.Agent.CurrentPlatform.Expect)))
                                 {
                                     string judge = $"{periods}\t{messaage.message.last5_num}";
                                     Console.WriteLine(judge);
-                                    Class11.ptbase_0.Expect = expect;
-                                    Class1.NextExpect = Class11.ptbase_0.Expect;
-                                    Class11.class24_0.class14_0.SetOpenCode(judge);
+                                    WebHelper.Agent.CurrentPlatform.Expect = expect;
+                                    CommFunc.NextExpect = WebHelper.Agent.CurrentPlatform.Expect;
+                                    WebHelper.Agent.LotteryData.SetOpenCode(judge);
                                     return;
                                 }
                                 n++;
@@ -171,7 +172,7 @@ namespace Utility
                     {
                         try
                         {
-                            Class1.smethod_49("v6.txt", JsonConvert.SerializeObject(expectDic));
+                            CommFunc.WriteTextFile("v6.txt", JsonConvert.SerializeObject(expectDic));
                             break;
                         }
                         catch (Exception)
