@@ -89,7 +89,7 @@ namespace SiteStandIn
 
             feed = new WebSocketServer(IPAddress.Loopback, 443, true);
             feed.SslConfiguration.ServerCertificate = new X509Certificate2(Path.Combine(folder, pfxPath), pfxPassword);
-            feed.AddWebSocketService<Feed>("/", () => new Feed(this));
+            feed.AddWebSocketService<Feed>("/", t => t.standIn = this);
             feed.Start();
 
             timer = new Timer(_ => Push(NewDraw()), null, DrawSeconds * 1000, DrawSeconds * 1000);
@@ -125,12 +125,7 @@ namespace SiteStandIn
 
         private class Feed : WebSocketBehavior
         {
-            private readonly StandIn standIn;
-
-            public Feed(StandIn pStandIn)
-            {
-                standIn = pStandIn;
-            }
+            public StandIn standIn;
 
             protected override void OnOpen()
             {
