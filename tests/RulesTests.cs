@@ -130,6 +130,20 @@ namespace IntelligentPlanning.Tests
         }
 
         [Fact]
+        public void LotteryDataKeepsDrawsNewestFirstOnce()
+        {
+            var data = new LotteryData();
+            int reported = 0;
+            data.RefreshList = (list, type, count) => reported = count;
+            data.SetOpenCode("202612130002\t1,2,3,4,5");
+            data.SetOpenCode("202612130003\t3,3,3,3,3");
+            data.SetOpenCode("202612130001\t0,0,0,0,0");
+            data.SetOpenCode("202612130003\t9,9,9,9,9");
+            Assert.Equal(new[] { "202612130003\t3,3,3,3,3", "202612130002\t1,2,3,4,5", "202612130001\t0,0,0,0,0" }, data.DataList);
+            Assert.Equal(3, reported);
+        }
+
+        [Fact]
         public void TextPackingMatchesItsFormats()
         {
             Assert.Equal("AwGgjCBMA+DMIBZoFYg=", LzStringHelper.CompressToBase64("0,1,2|3,4|5"));

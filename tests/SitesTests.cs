@@ -1,7 +1,7 @@
 using IntelligentPlanning;
-using SiteStandIn;
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -11,18 +11,24 @@ using static IntelligentPlanning.ConfigurationStatus;
 
 namespace IntelligentPlanning.Tests
 {
+    /// <summary>
+    /// Runs the sites' stand-in in its own process, as the README starts it.
+    /// </summary>
     public class StandInFixture : IDisposable
     {
-        private readonly StandIn standIn = new StandIn();
+        private readonly Process standIn;
 
         public StandInFixture()
         {
-            standIn.Start("standin.pfx", "standin");
+            string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SiteStandIn.exe");
+            standIn = Process.Start(new ProcessStartInfo("mono", $"\"{exe}\"") { UseShellExecute = false, RedirectStandardOutput = true });
+            // it prints its addresses once it listens
+            Assert.StartsWith("stand-in:", standIn.StandardOutput.ReadLine());
         }
 
         public void Dispose()
         {
-            standIn.Stop();
+            standIn.Kill();
         }
     }
 
@@ -101,6 +107,8 @@ namespace IntelligentPlanning.Tests
 
             Assert.False(pt.BetsMain(Plan(type, 100000), ref hint));
             Assert.Contains("余额不足", hint);
+            // 没有倍数的号码组不送出
+            Assert.True(pt.BetsMain(Plan(type, 0), ref hint));
             pt.GetAccountsMem(type, WebHelper.Agent.AccountData);
             Assert.Equal(before - 1.2, WebHelper.Agent.AccountData.BankBalance, 6);
         }
@@ -110,15 +118,17 @@ namespace IntelligentPlanning.Tests
         {
             File.Delete("v6.txt");
             var pt = Start(Settings("VELTERIX", "http://api.velterix.test", LotteryType.V6HASHFFC, "demo123"), out _);
-            string expect = pt.Expect;
+            long expect = long.Parse(pt.Expect);
+            long Newest() => long.Parse(WebHelper.Agent.LotteryData.DataList[0].Split('\t')[0]);
             Assert.True(WebSocketHelper.IsConnected());
-            for (int i = 0; i < 100 && !WebHelper.Agent.LotteryData.DataList.Any(t => t.StartsWith(expect + "\t")); i++)
+            // 实时开奖: 当前期开出后换到下一期
+            for (int i = 0; i < 100 && (Newest() < expect || long.Parse(pt.Expect) <= Newest()); i++)
             {
                 Thread.Sleep(100);
             }
             Assert.Matches(@"^\d{12}\t\d,\d,\d,\d,\d$", WebHelper.Agent.LotteryData.DataList[0]);
-            Assert.StartsWith(expect + "\t", WebHelper.Agent.LotteryData.DataList[0]);
-            Assert.Equal((long.Parse(expect) + 1).ToString(), pt.Expect);
+            Assert.True(Newest() >= expect);
+            Assert.Equal(Newest() + 1, long.Parse(pt.Expect));
             for (int i = 0; i < 50 && !File.Exists("v6.txt"); i++)
             {
                 Thread.Sleep(100);

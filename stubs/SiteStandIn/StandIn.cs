@@ -95,13 +95,6 @@ namespace SiteStandIn
             timer = new Timer(_ => Push(NewDraw()), null, DrawSeconds * 1000, DrawSeconds * 1000);
         }
 
-        public void Stop()
-        {
-            timer.Dispose();
-            feed.Stop();
-            http.Stop();
-        }
-
         private Draw NewDraw()
         {
             lock (draws)
@@ -156,6 +149,7 @@ namespace SiteStandIn
             }
             byte[] bytes = Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(reply));
             e.Response.StatusCode = status;
+            e.Response.KeepAlive = false;
             e.Response.ContentType = "application/json; charset=utf-8";
             e.Response.ContentLength64 = bytes.Length;
             e.Response.OutputStream.Write(bytes, 0, bytes.Length);
