@@ -43,6 +43,8 @@ namespace IntelligentPlanning
             {
                 Thread.Sleep(200);
             }
+            // 实时开奖的连线会自动重连, 结束整个程序
+            Environment.Exit(0);
         }
 
         /// <summary>
