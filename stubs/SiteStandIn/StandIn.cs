@@ -74,7 +74,7 @@ namespace SiteStandIn
             {
                 foreach (var account in list)
                 {
-                    accounts[site + "/" + account.username] = new Account { username = account.username, password = account.password, balance = account.balance };
+                    accounts[site + "/" + account.username] = new Account { password = account.password, balance = account.balance };
                 }
             }
             for (int i = 0; i < 10; i++)
@@ -181,15 +181,15 @@ namespace SiteStandIn
 
             if (action == "auth/login" || action == "web/login" || action == "api/login")
             {
-                string token = Login(site, (string)json["username"], (string)json["password"]);
-                if (token == null)
+                if (!accounts.TryGetValue(site + "/" + (string)json["username"], out var user) || user.password != (string)json["password"])
                 {
                     status = 401;
                     return Fail("账号或密码错误");
                 }
+                string token = NewToken(user);
                 if (site == "velterix")
                 {
-                    return new { success = true, message = "登录成功", data = new { token_type = "Bearer", token, refresh_token = Login(site, (string)json["username"], (string)json["password"]) } };
+                    return new { success = true, message = "登录成功", data = new { token_type = "Bearer", token, refresh_token = NewToken(user) } };
                 }
                 if (site == "cyyl")
                 {
@@ -205,7 +205,7 @@ namespace SiteStandIn
                     status = 401;
                     return Fail("未登录");
                 }
-                return new { success = true, message = "刷新成功", data = new { token_type = "Bearer", token = Login(site, refresh.username, refresh.password), refresh_token = Login(site, refresh.username, refresh.password) } };
+                return new { success = true, message = "刷新成功", data = new { token_type = "Bearer", token = NewToken(refresh), refresh_token = NewToken(refresh) } };
             }
             if (action == "api/games/new_lott")
             {
@@ -253,12 +253,8 @@ namespace SiteStandIn
             return Fail("not found");
         }
 
-        private string Login(string site, string username, string password)
+        private string NewToken(Account account)
         {
-            if (!accounts.TryGetValue(site + "/" + username, out var account) || account.password != password)
-            {
-                return null;
-            }
             string token = Guid.NewGuid().ToString("N");
             lock (tokens)
             {
