@@ -99,6 +99,13 @@ namespace IntelligentPlanning.Tests
             Assert.Equal("7.232", platform.GetPrize(LotteryType.TXFFC, "不定位前三一码"));
             Assert.Equal("176.400", platform.GetPrize(LotteryType.XYFTPK10, "猜前二复式"));
             Assert.Equal("816.667", platform.GetPrize(LotteryType.TXFFC, "后四组选24"));
+            Assert.Equal("423.360", platform.GetPrize(LotteryType.VR1F3D, "三同号单选三同号单选"));
+            Assert.Equal("14.112", platform.GetPrize(LotteryType.VR1F3D, "二不同号标准"));
+            Assert.Equal("26.460", platform.GetPrize(LotteryType.VR1F3D, "二同号复选二同号复选"));
+            Assert.Equal("17.640", platform.GetPrize(LotteryType.VR1F3D, "三连号通选三连号通选"));
+            // 和 3 到 18 各有 1, 3, 6, 10, 15, 21, 25, 27, 27, 25 ... 种组合
+            Assert.Equal("423.360:141.120:70.560:42.336:28.224:20.160:16.934:15.680:15.680:16.934:20.160:28.224:42.336:70.560:141.120:423.360",
+                platform.GetPrize(LotteryType.VR1F3D, "和值和值"));
         }
 
         [Fact]

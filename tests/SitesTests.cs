@@ -54,10 +54,10 @@ namespace IntelligentPlanning.Tests
             };
         }
 
-        private static SCPlan Plan(LotteryType type, int times)
+        private static SCPlan Plan(LotteryType type, int times, string play = "前三直选复式", string numbers = "012,34,5")
         {
-            var plan = new SCPlan { Type = type, Play = "前三直选复式", UnitType = SCUnitType.Jiao, CurrentExpect = WebHelper.Agent.CurrentPlatform?.Expect };
-            plan.BetNumberDic["方案"] = new Dictionary<string, string> { { "1", "012,34,5" } };
+            var plan = new SCPlan { Type = type, Play = play, UnitType = SCUnitType.Jiao, CurrentExpect = WebHelper.Agent.CurrentPlatform?.Expect };
+            plan.BetNumberDic["方案"] = new Dictionary<string, string> { { "1", numbers } };
             plan.TimesDic["1"] = times;
             return plan;
         }
@@ -98,19 +98,25 @@ namespace IntelligentPlanning.Tests
             Assert.Contains(WebHelper.Agent.LotteryData.DataList, t => long.Parse(t.Split('\t')[0]) == long.Parse(pt.Expect) - 1);
             Assert.Equal(odds, pt.GetPrize(type, "前三直选复式"));
 
-            // 6 注 × 2 倍 × 0.1 元
+            // 6 注 × 2 倍 × 0.1 元; CYYL 另投有几个赔率的龙虎万千 1 注 × 2 倍 × 0.1 元
             double before = WebHelper.Agent.AccountData.BankBalance;
             string hint = string.Empty;
-            Assert.True(pt.BetsMain(Plan(type, 2), ref hint), hint);
+            var plans = new List<SCPlan> { Plan(type, 2) };
+            if (platform == "CYYL")
+            {
+                plans.Add(Plan(type, 2, "龙虎万千", "龙"));
+            }
+            Assert.True(pt.BetsMain(plans, ref hint), hint);
             pt.GetAccountsMem(type, WebHelper.Agent.AccountData);
-            Assert.Equal(before - 1.2, WebHelper.Agent.AccountData.BankBalance, 6);
+            double after = before - 1.2 - (plans.Count - 1) * 0.2;
+            Assert.Equal(after, WebHelper.Agent.AccountData.BankBalance, 6);
 
             Assert.False(pt.BetsMain(Plan(type, 100000), ref hint));
             Assert.Contains("余额不足", hint);
             // 没有倍数的号码组不送出
             Assert.True(pt.BetsMain(Plan(type, 0), ref hint));
             pt.GetAccountsMem(type, WebHelper.Agent.AccountData);
-            Assert.Equal(before - 1.2, WebHelper.Agent.AccountData.BankBalance, 6);
+            Assert.Equal(after, WebHelper.Agent.AccountData.BankBalance, 6);
         }
 
         [Fact]

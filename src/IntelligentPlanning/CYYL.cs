@@ -293,7 +293,7 @@ namespace IntelligentPlanning
 
                                 decimal betAmount = times * betCount * unitMoney;
                                 var sAllprize = GetPrize(firstPlan.Type, plan.Play);
-                                var allprize = decimal.Parse(sAllprize);
+                                var allprize = decimal.Parse(sAllprize.Split(':')[0]);
 
                                 var numberList = GetNumberList1(pb, plan.Play, null);
 

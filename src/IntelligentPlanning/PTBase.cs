@@ -228,6 +228,10 @@ namespace IntelligentPlanning
         /// </summary>
         public virtual string GetPrize(ConfigurationStatus.LotteryType pType, string playName)
         {
+            if (playName.Contains("和值和值"))
+            {
+                return GetSumPrize();
+            }
             return (decimal.Parse(Prize) * GetPrizeTimes(playName)).ToString().ToDeicmalString(1000);
         }
 
@@ -273,7 +277,37 @@ namespace IntelligentPlanning
             {
                 return playName.Contains("三") ? 1000 : 100;
             }
+            if (playName.Contains("不同号"))
+            {
+                return playName.Contains("二") ? 216 / 30m : 216 / 6m;
+            }
+            if (playName.Contains("二同号"))
+            {
+                return playName.Contains("复选") ? 216 / 16m : 216 / 3m;
+            }
+            if (playName.Contains("三同号"))
+            {
+                return playName.Contains("通选") ? 216 / 6m : 216;
+            }
+            if (playName.Contains("三连号"))
+            {
+                return 216 / 24m;
+            }
             return 0;
+        }
+
+        /// <summary>
+        /// 快三和值: 和 3 到 18 各一个奖金, 以 : 隔开, N = 216 ÷ 三个骰子凑成该和的组合数
+        /// </summary>
+        private string GetSumPrize()
+        {
+            var prizeList = new List<string>();
+            for (int sum = 3; sum <= 18; sum++)
+            {
+                int count = Enumerable.Range(0, 216).Count(t => t / 36 + t / 6 % 6 + t % 6 + 3 == sum);
+                prizeList.Add((decimal.Parse(Prize) * 216 / count).ToString().ToDeicmalString(1000));
+            }
+            return string.Join(":", prizeList);
         }
 
         public virtual bool BetsMain(ConfigurationStatus.SCPlan plan, ref string pHint)
