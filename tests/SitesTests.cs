@@ -146,10 +146,14 @@ namespace IntelligentPlanning.Tests
         public void BetAnswered401LogsInAgain()
         {
             var pt = Start(Settings("VELTERIX", "http://api.velterix.test", LotteryType.V6HASHFFC, "demo123"), out _);
+            var feed = WebSocketHelper.ws;
             HttpHelper.BetsTokenValue = "Bearer expired";
             string hint = string.Empty;
             Assert.False(pt.BetsMain(Plan(LotteryType.V6HASHFFC, 1), ref hint));
             Assert.NotEqual("Bearer expired", HttpHelper.BetsTokenValue);
+            // 重新登录换上新的实时开奖连线, 旧的连线关闭
+            Assert.NotSame(feed, WebSocketHelper.ws);
+            Assert.False(feed.IsAlive);
             Assert.True(pt.BetsMain(Plan(LotteryType.V6HASHFFC, 1), ref hint), hint);
         }
     }

@@ -39,7 +39,10 @@ namespace Utility
 
             if (ws != null && ws.ReadyState == WebSocketState.Open)
             {
-                ws.Close();
+                // Lets go of the old socket first, so its close handler does not connect it again.
+                var old = ws;
+                ws = null;
+                old.Close();
             }
 
             // Replaces the host's first label. Hosts containing "dev" get "hash-game-ws", others
@@ -161,8 +164,9 @@ namespace Utility
                     backgroundWorker.RunWorkerAsync();
                 }
 
-                // Every lottery message saves the whole round map to v6.txt, retrying every 500 ms
-                // up to 100 times while the write throws.
+                // Every lottery message saves the whole round map, as it stands now, to v6.txt, one
+                // write at a time, retrying every 500 ms up to 100 times while the write throws.
+                string json = JsonConvert.SerializeObject(expectDic);
                 BackgroundWorker backgroundWorker2 = new BackgroundWorker();
                 backgroundWorker2.DoWork += (obj, args) =>
                 {
@@ -172,7 +176,10 @@ namespace Utility
                     {
                         try
                         {
-                            CommFunc.WriteTextFile("v6.txt", JsonConvert.SerializeObject(expectDic));
+                            lock (expectDic)
+                            {
+                                CommFunc.WriteTextFile("v6.txt", json);
+                            }
                             break;
                         }
                         catch (Exception)
@@ -187,13 +194,13 @@ namespace Utility
                 return;
             };
 
-            // Retries the same socket up to 20 times, 3 s apart, and stops as soon as it is alive.
-            // OnError below repeats this loop.
+            // Retries the same socket up to 20 times, 3 s apart, and stops as soon as it is alive or
+            // another Start has replaced it. OnError below repeats this loop.
             ws.OnClose += (sender, e) =>
             {
                 for (int i = 0; i < maxRetries; i++)
                 {
-                    if (ws != null && ws.IsAlive)
+                    if (ws != sender || ws.IsAlive)
                     {
                         break;
                     }
@@ -219,7 +226,7 @@ namespace Utility
             {
                 for (int i = 0; i < maxRetries; i++)
                 {
-                    if (ws != null && ws.IsAlive)
+                    if (ws != sender || ws.IsAlive)
                     {
                         break;
                     }

@@ -5,8 +5,8 @@ using System.IO;
 namespace Utility
 {
     /// <summary>
-    /// LZMA-compresses text into an uppercase hex string and back. The encoder and decoder are
-    /// single static instances shared by all calls.
+    /// LZMA-compresses UTF-8 text into an uppercase hex string and back. The encoder and decoder are
+    /// single static instances shared by all calls, each used by one call at a time.
     /// </summary>
     public class ZipHelper
     {
@@ -16,18 +16,21 @@ namespace Utility
         public static string Encoder(string str)
         {
             //字符转byte
-            byte[] inputBytes = System.Text.Encoding.Default.GetBytes(str);
+            byte[] inputBytes = System.Text.Encoding.UTF8.GetBytes(str);
 
             using (MemoryStream input = new MemoryStream(inputBytes))
             using (MemoryStream output = new MemoryStream())
             {
                 // Layout is 5 property bytes, then the 8-byte uncompressed length, then the data.
                 // Decoder reads them back in this order.
-                _encoder.WriteCoderProperties(output);
-                //除开编码属性长度和uncompressed size(8字节),剩余就是编码长度
-                output.Write(BitConverter.GetBytes(input.Length), 0, 8);
-                //lzma压缩
-                _encoder.Code(input, output, input.Length, -1, null);
+                lock (_encoder)
+                {
+                    _encoder.WriteCoderProperties(output);
+                    //除开编码属性长度和uncompressed size(8字节),剩余就是编码长度
+                    output.Write(BitConverter.GetBytes(input.Length), 0, 8);
+                    //lzma压缩
+                    _encoder.Code(input, output, input.Length, -1, null);
+                }
                 //返回16进制字符串
                 str = byteToHexStr(output.ToArray());
             }
@@ -53,23 +56,26 @@ namespace Utility
             {
                 throw (new Exception("input .lzma is too short"));
             }
-            _decoder.SetDecoderProperties(properties);
-            //设置uncompressed size
-            long outSize = 0;
-            for (int i = 0; i < 8; i++)
+            lock (_decoder)
             {
-                int v = input.ReadByte();
-                if (v < 0)
+                _decoder.SetDecoderProperties(properties);
+                //设置uncompressed size
+                long outSize = 0;
+                for (int i = 0; i < 8; i++)
                 {
-                    throw (new Exception("Can't Read 1"));
+                    int v = input.ReadByte();
+                    if (v < 0)
+                    {
+                        throw (new Exception("Can't Read 1"));
+                    }
+                    // Rebuilds the length little-endian, so bytes 10 00 00 00 00 00 00 00 give 16.
+                    outSize |= ((long)(byte)v) << (8 * i);
                 }
-                // Rebuilds the length little-endian, so bytes 10 00 00 00 00 00 00 00 give 16.
-                outSize |= ((long)(byte)v) << (8 * i);
+                //(减去首5区块字节和uncompressed size(8字节))=input->position后面都是真实压缩内容
+                long compressedSize = input.Length - input.Position;
+                //解压缩
+                _decoder.Code(input, output, compressedSize, outSize, null);
             }
-            //(减去首5区块字节和uncompressed size(8字节))=input->position后面都是真实压缩内容
-            long compressedSize = input.Length - input.Position;
-            //解压缩
-            _decoder.Code(input, output, compressedSize, outSize, null);
             str = System.Text.Encoding.UTF8.GetString(output.ToArray());
             output.Close();
             return str;
