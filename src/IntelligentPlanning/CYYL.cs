@@ -125,8 +125,9 @@ namespace IntelligentPlanning
                     WebHelper.Agent.AccountData.BankBalance = (double)obj.items.balanceAmount;
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                WebLog.WebLogAgent.Warn("查询余额失败 " + ex.Message);
             }
         }
 
@@ -145,11 +146,16 @@ namespace IntelligentPlanning
             {
                 string key = $"{WebHelper.Agent.AccountData.PTID}_{pType}_{playName}";
                 if (PrizeStorage.TryGetValue(key, out string pValue))
+                {
+                    // 投注的 mode 要用这个彩种的奖金组
+                    Prize = PrizeStorage[$"{WebHelper.Agent.AccountData.PTID}_{pType}"];
                     return pValue;
+                }
 
                 var response = HttpHelper.GetResponse1(ref strPrize, requestUrl, "GET", string.Empty, GetIndexLine(), 10000, "UTF-8", true, "", false);
                 var obj = JsonConvert.DeserializeObject<CyResult<CyGroupConfig>>(strPrize);
                 Prize = obj.items.maxMode.ToString("#.#");
+                PrizeStorage[$"{WebHelper.Agent.AccountData.PTID}_{pType}"] = Prize;
 
                 if (GetMixPrize(pType, playName, Prize, out string mixPrize))
                 {

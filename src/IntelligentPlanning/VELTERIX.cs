@@ -191,8 +191,9 @@ namespace IntelligentPlanning
                 }
                 WebHelper.Agent.AccountData.BankBalance = (double)balance;
             }
-            catch
+            catch (Exception ex)
             {
+                WebLogAgent.Warn("查询余额失败 " + ex.Message);
             }
         }
 
@@ -260,7 +261,10 @@ namespace IntelligentPlanning
                     }
                 }
             }
-            catch { }
+            catch (Exception ex)
+            {
+                WebLogAgent.Warn("读取赔率失败 " + ex.Message);
+            }
             return base.GetPrize(pType, playName);
         }
 
@@ -390,9 +394,9 @@ namespace IntelligentPlanning
                 }
                 else
                 {
-                    if (!result.message.Contains("下注成功"))
+                    if (result == null || !result.message.Contains("下注成功"))
                     {
-                        pHint = result.message;
+                        pHint = result != null ? result.message : Response;
                         return false;
                     }
                     return true;

@@ -34,8 +34,9 @@ namespace IntelligentPlanning
                 var result = Newtonsoft.Json.JsonConvert.DeserializeObject<XbylMoneyResponse>(strSource);
                 WebHelper.Agent.AccountData.BankBalance = result.data.money;
             }
-            catch
+            catch (System.Exception ex)
             {
+                WebLogAgent.Warn("查询余额失败 " + ex.Message);
             }
         }
 
