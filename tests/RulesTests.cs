@@ -113,11 +113,11 @@ namespace IntelligentPlanning.Tests
         {
             WebHelper.Agent.AppConfig.Lottery = new Lottery { Type = LotteryType.V6HASHFFC, Group = LotteryGroup.GPSSC };
             var platform = new VELTERIX();
-            Assert.Equal("012,34,5", platform.GetNumberList1(new List<string> { "012", "34", "5" }, "前三直选复式"));
+            Assert.Equal("012,34,5", platform.GetNumberList(new List<string> { "012", "34", "5" }, "前三直选复式"));
             Assert.Equal("1", platform.GetPlayMethodID(LotteryType.V6HASHFFC, "前三直选复式"));
-            Assert.Equal(",,135,,", platform.GetNumberList1(new List<string> { "1", "3", "5" }, "定位胆百位"));
+            Assert.Equal(",,135,,", platform.GetNumberList(new List<string> { "1", "3", "5" }, "定位胆百位"));
             Assert.Equal("13", platform.GetPlayMethodID(LotteryType.V6HASHFFC, "定位胆百位"));
-            Assert.Equal("12,,3,,45", platform.GetNumberList1(new List<string> { "12", "*", "3", "*", "45" }, "任二直选复式"));
+            Assert.Equal("12,,3,,45", platform.GetNumberList(new List<string> { "12", "*", "3", "*", "45" }, "任二直选复式"));
             Assert.Equal("74", platform.GetPlayMethodID(LotteryType.V6HASHFFC, "任二直选复式"));
         }
 
@@ -126,14 +126,14 @@ namespace IntelligentPlanning.Tests
         {
             WebHelper.Agent.AppConfig.Lottery = new Lottery { Type = LotteryType.TXFFC, Group = LotteryGroup.GPSSC };
             var platform = new CYYL();
-            Assert.Equal("0,1,2|3,4|5", platform.GetNumberList1(new List<string> { "012", "34", "5" }, "前三直选复式"));
+            Assert.Equal("0,1,2|3,4|5", platform.GetNumberList(new List<string> { "012", "34", "5" }, "前三直选复式"));
             Assert.Equal("ssc3x11100ixfs", platform.GetPlayMethodID(LotteryType.TXFFC, "前三直选复式"));
-            Assert.Equal("1,3,5||||", platform.GetNumberList1(new List<string> { "1", "3", "5" }, "定位胆万位"));
+            Assert.Equal("1,3,5||||", platform.GetNumberList(new List<string> { "1", "3", "5" }, "定位胆万位"));
             Assert.Equal("ssc1xdwd", platform.GetPlayMethodID(LotteryType.TXFFC, "定位胆万位"));
-            Assert.Equal("1,2||3||4,5", platform.GetNumberList1(new List<string> { "12", "*", "3", "*", "45" }, "任二直选复式"));
+            Assert.Equal("1,2||3||4,5", platform.GetNumberList(new List<string> { "12", "*", "3", "*", "45" }, "任二直选复式"));
             Assert.Equal("ssc2rixfs", platform.GetPlayMethodID(LotteryType.TXFFC, "任二直选复式"));
             WebHelper.Agent.AppConfig.Lottery = new Lottery { Type = LotteryType.XYFTPK10, Group = LotteryGroup.GPPK10 };
-            Assert.Equal("01,02|03", platform.GetNumberList1(new List<string> { "01 02", "03" }, "猜前二复式"));
+            Assert.Equal("01,02|03", platform.GetNumberList(new List<string> { "01 02", "03" }, "猜前二复式"));
         }
 
         [Fact]

@@ -73,7 +73,7 @@ namespace IntelligentPlanning
                 string memo = "";
 
                 // 发出请求
-                var response = HttpHelper.GetResponse1(ref memo, GetLoginLine(), "POST", model.ToJson(), memo, 10000, "UTF-8", true, "", false);
+                var response = HttpHelper.GetResponse(ref memo, GetLoginLine(), "POST", model.ToJson(), memo, 10000, "UTF-8", true, "", false);
                 CyResult<CyLoginResult> obj;
                 try
                 {
@@ -118,7 +118,7 @@ namespace IntelligentPlanning
                 string url2 = GetIndexLine();
 
                 string memo1 = "";
-                var response = HttpHelper.GetResponse1(ref memo1, url1, "GET", string.Empty, url2, 10000, "UTF-8", true, "", false);
+                var response = HttpHelper.GetResponse(ref memo1, url1, "GET", string.Empty, url2, 10000, "UTF-8", true, "", false);
                 var obj = JsonConvert.DeserializeObject<CyResult<CyMemberInfo>>(memo1);
                 if (obj.success)
                 {
@@ -152,7 +152,7 @@ namespace IntelligentPlanning
                     return pValue;
                 }
 
-                var response = HttpHelper.GetResponse1(ref strPrize, requestUrl, "GET", string.Empty, GetIndexLine(), 10000, "UTF-8", true, "", false);
+                var response = HttpHelper.GetResponse(ref strPrize, requestUrl, "GET", string.Empty, GetIndexLine(), 10000, "UTF-8", true, "", false);
                 var obj = JsonConvert.DeserializeObject<CyResult<CyGroupConfig>>(strPrize);
                 Prize = obj.items.maxMode.ToString("#.#");
                 PrizeStorage[$"{WebHelper.Agent.AccountData.PTID}_{pType}"] = Prize;
@@ -247,7 +247,7 @@ namespace IntelligentPlanning
             return BetsMain(pModelList, ref pHint);
         }
 
-        public override string vmethod_3(string pResponseText)
+        public override string ConvertResponseText(string pResponseText)
         {
             return pResponseText;
         }
@@ -301,7 +301,7 @@ namespace IntelligentPlanning
                                 var sAllprize = GetPrize(firstPlan.Type, plan.Play);
                                 var allprize = decimal.Parse(sAllprize.Split(':')[0]);
 
-                                var numberList = GetNumberList1(pb, plan.Play, null);
+                                var numberList = GetNumberList(pb, plan.Play, null);
 
                                 CyLimitOrder order = new CyLimitOrder
                                 {
@@ -332,7 +332,7 @@ namespace IntelligentPlanning
                     return true;
                 }
 
-                var response = HttpHelper.GetResponse1(ref strResult, url, "POST", orders.ToJson(), url, WebHelper.Agent.BetsTimeout, "UTF-8", true, "", true);
+                var response = HttpHelper.GetResponse(ref strResult, url, "POST", orders.ToJson(), url, WebHelper.Agent.BetsTimeout, "UTF-8", true, "", true);
                 if (response == HttpStatusCode.Unauthorized)
                 {
                     AgainLoginMain(WebHelper.Agent.AppConfig.Lottery.Type, strResult, 10, false);
@@ -384,7 +384,7 @@ namespace IntelligentPlanning
         /// <param name="pNumberList">号码列表</param>
         /// <param name="playName">玩法</param>
         /// <returns>转换后的号码</returns>
-        public override string GetNumberList1(List<string> pNumberList, string playName, List<int> pRXWZ = null)
+        public override string GetNumberList(List<string> pNumberList, string playName, List<int> pRXWZ = null)
         {
             string strNumberCode = "";
             if (WebHelper.Agent.AppConfig.Lottery.Group == ConfigurationStatus.LotteryGroup.GPSSC)

@@ -26,7 +26,7 @@ namespace IntelligentPlanning
                 try
                 {
                     string strSource = string.Empty;
-                    HttpHelper.GetResponse1(ref strSource, GetLine() + "/api/ratio", "GET", string.Empty, GetIndexLine(), 10000, "UTF-8", true, "", false);
+                    HttpHelper.GetResponse(ref strSource, GetLine() + "/api/ratio", "GET", string.Empty, GetIndexLine(), 10000, "UTF-8", true, "", false);
                     var ratio = JsonConvert.DeserializeObject<DzylResponse<DzSystemRatio>>(strSource).data.ratios[0];
                     Prize = (2000 * (1 - ratio.ten_thousand_ratio / 10000)).ToString();
                 }

@@ -18,7 +18,7 @@ namespace IntelligentPlanning
         /// 发出请求, 回覆内容放进 pResponseText (4xx/5xx 也一样)
         /// </summary>
         /// <returns>状态码</returns>
-        public static HttpStatusCode GetResponse1(ref string pResponseText, string pUrl, string pMethod, string pData, string pReferer, int pTimeout, string pEncoding, bool pAutoRedirect, string pCookie, bool pKeepAlive)
+        public static HttpStatusCode GetResponse(ref string pResponseText, string pUrl, string pMethod, string pData, string pReferer, int pTimeout, string pEncoding, bool pAutoRedirect, string pCookie, bool pKeepAlive)
         {
             HttpWebRequest request = (HttpWebRequest)WebRequest.Create(pUrl);
             request.Method = pMethod;

@@ -89,7 +89,10 @@ namespace IntelligentPlanning
             return new Dictionary<string, string>();
         }
 
-        public virtual string vmethod_3(string pResponseText)
+        /// <summary>
+        /// 开奖回覆读取前的转换, 默认原样返回
+        /// </summary>
+        public virtual string ConvertResponseText(string pResponseText)
         {
             return pResponseText;
         }
@@ -100,7 +103,7 @@ namespace IntelligentPlanning
             {
                 string strSource = string.Empty;
                 var postData = new { username = pID, password = pW }.ToJson();
-                var statusCode = HttpHelper.GetResponse1(ref strSource, GetRequestLine(GetLoginLine()), "POST", postData, GetIndexLine(), 10000, "UTF-8", true, "", false);
+                var statusCode = HttpHelper.GetResponse(ref strSource, GetRequestLine(GetLoginLine()), "POST", postData, GetIndexLine(), 10000, "UTF-8", true, "", false);
                 var result = JsonConvert.DeserializeObject<DzylResponse<Dictionary<string, string>>>(strSource);
                 if (statusCode != HttpStatusCode.OK || result.code != 0)
                 {
@@ -162,7 +165,7 @@ namespace IntelligentPlanning
             try
             {
                 string strSource = string.Empty;
-                HttpHelper.GetResponse1(ref strSource, GetRequestLine(GetAccountsMemLine(pType)), "GET", string.Empty, GetIndexLine(), 10000, "UTF-8", true, "", false);
+                HttpHelper.GetResponse(ref strSource, GetRequestLine(GetAccountsMemLine(pType)), "GET", string.Empty, GetIndexLine(), 10000, "UTF-8", true, "", false);
                 pInfo.BankBalance = JsonConvert.DeserializeObject<DzylResponse<DzylMoney>>(strSource).data.money;
             }
             catch (Exception ex)
@@ -177,9 +180,9 @@ namespace IntelligentPlanning
         public void RefreshOpenCode(ConfigurationStatus.LotteryType pType)
         {
             string strSource = string.Empty;
-            HttpHelper.GetResponse1(ref strSource, GetRequestLine(GetIndexCode(pType)), "GET", string.Empty, GetIndexLine(), 10000, "UTF-8", true, "", false);
+            HttpHelper.GetResponse(ref strSource, GetRequestLine(GetIndexCode(pType)), "GET", string.Empty, GetIndexLine(), 10000, "UTF-8", true, "", false);
             var codeList = new List<string>();
-            string expect = ReadOpenCode(vmethod_3(strSource), codeList);
+            string expect = ReadOpenCode(ConvertResponseText(strSource), codeList);
             foreach (var code in codeList)
             {
                 WebHelper.Agent.LotteryData.SetOpenCode(code);
@@ -218,7 +221,7 @@ namespace IntelligentPlanning
             return playName;
         }
 
-        public virtual string GetNumberList1(List<string> pNumberList, string playName, List<int> pRXWZ = null)
+        public virtual string GetNumberList(List<string> pNumberList, string playName, List<int> pRXWZ = null)
         {
             return CommFunc.JoinNumbers(pNumberList, "|");
         }
@@ -331,7 +334,7 @@ namespace IntelligentPlanning
                             bet.lottery_id = GetBetsLotteryID(plan.Type);
                             bet.issue = plan.CurrentExpect;
                             bet.play_id = GetPlayMethodID(plan.Type, plan.Play);
-                            bet.number = GetNumberList1(numberList, plan.Play, plan.RXWZ);
+                            bet.number = GetNumberList(numberList, plan.Play, plan.RXWZ);
                             bet.count = CommFunc.GetBetsCodeCount(numberList, plan.Play, plan.RXWZ);
                             bet.times = (int)plan.AutoTimes(key, true);
                             bet.unit = GetUnitMoney(plan.UnitType);
@@ -347,7 +350,7 @@ namespace IntelligentPlanning
                 }
                 string strSource = string.Empty;
                 string pUrl = GetRequestLine(GetBetsLine(planList[0].Type));
-                var statusCode = HttpHelper.GetResponse1(ref strSource, pUrl, "POST", bets.ToJson(), GetIndexLine(), WebHelper.Agent.BetsTimeout, "UTF-8", true, "", true);
+                var statusCode = HttpHelper.GetResponse(ref strSource, pUrl, "POST", bets.ToJson(), GetIndexLine(), WebHelper.Agent.BetsTimeout, "UTF-8", true, "", true);
                 if (statusCode == HttpStatusCode.Unauthorized)
                 {
                     AgainLoginMain(WebHelper.Agent.AppConfig.Lottery.Type, strSource, 10, false);

@@ -86,7 +86,7 @@ namespace IntelligentPlanning
                 string COOKIE = "";
                 string strSource = "";
 
-                System.Net.HttpStatusCode statusCode = HttpHelper.GetResponse1(ref strSource, requestURL, "POST", postData, COOKIE, 10000, "UTF-8", true, "", false);
+                System.Net.HttpStatusCode statusCode = HttpHelper.GetResponse(ref strSource, requestURL, "POST", postData, COOKIE, 10000, "UTF-8", true, "", false);
 
                 V6LoginResult result;
                 try
@@ -136,7 +136,7 @@ namespace IntelligentPlanning
             string postData = payload.ToJson();
 
             string strSource = "";
-            System.Net.HttpStatusCode statusCode = HttpHelper.GetResponse1(ref strSource, pUrl, "POST", postData, COOKIE, 10000, "UTF-8", true, "", false);
+            System.Net.HttpStatusCode statusCode = HttpHelper.GetResponse(ref strSource, pUrl, "POST", postData, COOKIE, 10000, "UTF-8", true, "", false);
 
             var ret = new V6LoginResult();
             try
@@ -174,7 +174,7 @@ namespace IntelligentPlanning
                 string pUrl = GetAccountsMemLine(pType);
                 string indexURL = GetIndexLine();
                 string strSource = "";
-                HttpHelper.GetResponse1(ref strSource, pUrl, "GET", string.Empty, indexURL, 10000, "UTF-8", true, "", false);
+                HttpHelper.GetResponse(ref strSource, pUrl, "GET", string.Empty, indexURL, 10000, "UTF-8", true, "", false);
                 V6MemberInfo result = JsonConvert.DeserializeObject<V6MemberInfo>(strSource);
                 decimal balance = 0;
                 switch (AppStatus.BalanceType)
@@ -209,12 +209,12 @@ namespace IntelligentPlanning
                 string result = string.Empty;
                 string rLotteryID = GetBetsLotteryID(pType);
                 string pUrl = GetLine() + "/api/games/new_lott";
-                HttpHelper.GetResponse1(ref result, pUrl, "GET", string.Empty, GetIndexLine(), 10000, "UTF-8", true, "", false);
+                HttpHelper.GetResponse(ref result, pUrl, "GET", string.Empty, GetIndexLine(), 10000, "UTF-8", true, "", false);
                 var lotteryResult = JsonConvert.DeserializeObject<V6NewLottery>(result);
                 var lottery = lotteryResult.data.FirstOrDefault(t => t.id.Equals(rLotteryID));
                 Prize = ((decimal.One - lottery.pump_rate) * 2000).ToString();
                 pUrl = GetLine() + "/api/games/rules";
-                HttpHelper.GetResponse1(ref result, pUrl, "GET", string.Empty, GetIndexLine(), 10000, "UTF-8", true, "", false);
+                HttpHelper.GetResponse(ref result, pUrl, "GET", string.Empty, GetIndexLine(), 10000, "UTF-8", true, "", false);
                 var ruleResult = JsonConvert.DeserializeObject<V6Rules>(result);
                 var gameId = GetPlayMethodID(pType, playName);
                 foreach (var ruleData in ruleResult.data)
@@ -285,7 +285,7 @@ namespace IntelligentPlanning
             return prize;
         }
 
-        public override string vmethod_3(string pResponseText)
+        public override string ConvertResponseText(string pResponseText)
         {
             return pResponseText;
         }
@@ -342,7 +342,7 @@ namespace IntelligentPlanning
                             V6BetContent betContent = new V6BetContent()
                             {
                                 rule_id = methodID,
-                                bet_content = GetNumberList1(numberList, item.Play),
+                                bet_content = GetNumberList(numberList, item.Play),
                                 amount_unit = betUnit,
                                 bets_nums = codeCount,
                                 multiple = betTimes.ToString(),
@@ -372,7 +372,7 @@ namespace IntelligentPlanning
 
                 string COOKIE = pUrl;
 
-                System.Net.HttpStatusCode statusCode = HttpHelper.GetResponse1(ref Response, pUrl, "POST", postData, COOKIE, WebHelper.Agent.BetsTimeout, "UTF-8", true, "", true);
+                System.Net.HttpStatusCode statusCode = HttpHelper.GetResponse(ref Response, pUrl, "POST", postData, COOKIE, WebHelper.Agent.BetsTimeout, "UTF-8", true, "", true);
                 V6BetResult result = null;
                 try
                 {
@@ -411,7 +411,7 @@ namespace IntelligentPlanning
             }
         }
 
-        public override string GetNumberList1(List<string> pNumberList, string playName, List<int> pRXWZ = null)
+        public override string GetNumberList(List<string> pNumberList, string playName, List<int> pRXWZ = null)
         {
             string result = "";
             if (WebHelper.Agent.AppConfig.Lottery.Group == ConfigurationStatus.LotteryGroup.GPSSC)

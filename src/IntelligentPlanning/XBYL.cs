@@ -29,7 +29,7 @@ namespace IntelligentPlanning
                 string pUrl = GetAccountsMemLine(pType);
                 string indexURL = GetIndexLine();
                 string strSource = "";
-                HttpHelper.GetResponse1(ref strSource, pUrl, "POST", "", indexURL, 10000, "UTF-8", true, "", false);
+                HttpHelper.GetResponse(ref strSource, pUrl, "POST", "", indexURL, 10000, "UTF-8", true, "", false);
 
                 var result = Newtonsoft.Json.JsonConvert.DeserializeObject<XbylMoneyResponse>(strSource);
                 WebHelper.Agent.AccountData.BankBalance = result.data.money;
