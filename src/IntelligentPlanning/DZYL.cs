@@ -48,7 +48,7 @@ namespace IntelligentPlanning
 
         protected override DzylBetNumber NewBetNumber()
         {
-            return IsXl ? new XlzyBetNumber { mode = (int)decimal.Parse(Prize) } : base.NewBetNumber();
+            return IsXl ? new XlylBetNumber { mode = (int)decimal.Parse(Prize) } : base.NewBetNumber();
         }
     }
 

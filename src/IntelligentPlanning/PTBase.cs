@@ -235,7 +235,7 @@ namespace IntelligentPlanning
             {
                 return GetSumPrize();
             }
-            return (decimal.Parse(Prize) * GetPrizeTimes(playName)).ToString().ToDeicmalString(1000);
+            return (decimal.Parse(Prize) * GetPrizeTimes(playName)).ToString().ToDecimalString(1000);
         }
 
         private static decimal GetPrizeTimes(string playName)
@@ -308,7 +308,7 @@ namespace IntelligentPlanning
             for (int sum = 3; sum <= 18; sum++)
             {
                 int count = Enumerable.Range(0, 216).Count(t => t / 36 + t / 6 % 6 + t % 6 + 3 == sum);
-                prizeList.Add((decimal.Parse(Prize) * 216 / count).ToString().ToDeicmalString(1000));
+                prizeList.Add((decimal.Parse(Prize) * 216 / count).ToString().ToDecimalString(1000));
             }
             return string.Join(":", prizeList);
         }

@@ -6,7 +6,7 @@ namespace Utility
         /// Divides the parsed number by rate and rounds to three places. For example, "2500" with
         /// rate 1000 gives "2.500". A zero rate or unparsable text returns the input unchanged.
         /// </summary>
-        public static string ToDeicmalString(this string input, decimal rate = 1)
+        public static string ToDecimalString(this string input, decimal rate = 1)
         {
             string result;
             try

@@ -6,7 +6,7 @@ namespace IntelligentPlanning
 {
     public class XlylMoneyResponse : DzylResponse<DzylMoney> { }
 
-    public class XlzyBetNumber : DzylBetNumber
+    public class XlylBetNumber : DzylBetNumber
     {
         public int mode { get; set; }
     }
