@@ -114,12 +114,12 @@ namespace IntelligentPlanning
         {
             try
             {
-                string url1 = GetAccountsMemLine(pType);
-                string url2 = GetIndexLine();
+                string url = GetAccountsMemLine(pType);
+                string indexUrl = GetIndexLine();
 
-                string memo1 = "";
-                var response = HttpHelper.GetResponse(ref memo1, url1, "GET", string.Empty, url2, 10000, "UTF-8", true, "", false);
-                var obj = JsonConvert.DeserializeObject<CyResult<CyMemberInfo>>(memo1);
+                string memo = "";
+                HttpHelper.GetResponse(ref memo, url, "GET", string.Empty, indexUrl, 10000, "UTF-8", true, "", false);
+                var obj = JsonConvert.DeserializeObject<CyResult<CyMemberInfo>>(memo);
                 if (obj.success)
                 {
                     WebHelper.Agent.AccountData.BankBalance = (double)obj.items.balanceAmount;
@@ -152,7 +152,7 @@ namespace IntelligentPlanning
                     return pValue;
                 }
 
-                var response = HttpHelper.GetResponse(ref strPrize, requestUrl, "GET", string.Empty, GetIndexLine(), 10000, "UTF-8", true, "", false);
+                HttpHelper.GetResponse(ref strPrize, requestUrl, "GET", string.Empty, GetIndexLine(), 10000, "UTF-8", true, "", false);
                 var obj = JsonConvert.DeserializeObject<CyResult<CyGroupConfig>>(strPrize);
                 Prize = obj.items.maxMode.ToString("#.#");
                 PrizeStorage[$"{WebHelper.Agent.AccountData.PTID}_{pType}"] = Prize;
@@ -271,7 +271,7 @@ namespace IntelligentPlanning
                 string url = GetBetsLine(firstPlan.Type);
                 string strResult = "";
 
-                string GameID = string.Empty;
+                string lotteryID = string.Empty;
 
                 var orders = new List<CyLimitOrder>();
 
@@ -280,7 +280,7 @@ namespace IntelligentPlanning
                     // 模拟下注不需要到网页下
                     if (plan.IsMNBets) continue;
 
-                    GameID = GetBetsLotteryID(plan.Type);
+                    lotteryID = GetBetsLotteryID(plan.Type);
                     var dic = plan.BetNumberDic;
                     foreach (var key in dic.Keys)
                     {
@@ -292,7 +292,7 @@ namespace IntelligentPlanning
                                 decimal unitMoney = GetUnitMoney(plan.UnitType);
 
                                 // 每个号码都会有期数倍数及X倍出现
-                                var pb = plan.GetPTNumberList(info[key2]);
+                                var ptNumberList = plan.GetPTNumberList(info[key2]);
 
                                 int times = Convert.ToInt32(plan.AutoTimes(key2, true));
                                 int betCount = CommFunc.GetBetsCodeCount(plan.GetPTNumberList(info[key2]), plan.Play, plan.RXWZ);
@@ -301,13 +301,13 @@ namespace IntelligentPlanning
                                 var sAllprize = GetPrize(firstPlan.Type, plan.Play);
                                 var allprize = decimal.Parse(sAllprize.Split(':')[0]);
 
-                                var numberList = GetNumberList(pb, plan.Play, null);
+                                var numberList = GetNumberList(ptNumberList, plan.Play, null);
 
                                 CyLimitOrder order = new CyLimitOrder
                                 {
                                     betCount = betCount,
                                     betAmount = betAmount,
-                                    lotteryID = GameID,
+                                    lotteryID = lotteryID,
                                     gameID = GetPlayMethodID(plan.Type, plan.Play),
 
                                     orgNum = numberList,

@@ -83,10 +83,9 @@ namespace IntelligentPlanning
                 string requestURL = GetLoginLine();
                 string postData = v6.ToJson();
 
-                string COOKIE = "";
                 string strSource = "";
 
-                System.Net.HttpStatusCode statusCode = HttpHelper.GetResponse(ref strSource, requestURL, "POST", postData, COOKIE, 10000, "UTF-8", true, "", false);
+                System.Net.HttpStatusCode statusCode = HttpHelper.GetResponse(ref strSource, requestURL, "POST", postData, "", 10000, "UTF-8", true, "", false);
 
                 V6LoginResult result;
                 try
@@ -132,11 +131,10 @@ namespace IntelligentPlanning
             if (DateTime.Now < ExpireTime) return;
             string pUrl = $"{GetLine()}/auth/refresh/token";
             var payload = new V6RefreshToken() { refresh_token = RefreshToken };
-            string COOKIE = "";
             string postData = payload.ToJson();
 
             string strSource = "";
-            System.Net.HttpStatusCode statusCode = HttpHelper.GetResponse(ref strSource, pUrl, "POST", postData, COOKIE, 10000, "UTF-8", true, "", false);
+            System.Net.HttpStatusCode statusCode = HttpHelper.GetResponse(ref strSource, pUrl, "POST", postData, "", 10000, "UTF-8", true, "", false);
 
             var ret = new V6LoginResult();
             try
@@ -306,7 +304,7 @@ namespace IntelligentPlanning
             {
                 var planFirst = planList[0];
                 string pUrl = GetBetsLine(planFirst.Type);
-                string Response = "";
+                string response = "";
                 string lotteryID = string.Empty;
                 var betContents = new List<V6BetContent>();
                 decimal betTotalAmount = 0;
@@ -315,25 +313,25 @@ namespace IntelligentPlanning
                 {
                     if (item.IsMNBets) continue;
                     lotteryID = GetBetsLotteryID(item.Type);
-                    var tmpS1 = item.BetNumberDic;
-                    foreach (var key in tmpS1.Keys)
+                    var betNumberDic = item.BetNumberDic;
+                    foreach (var key in betNumberDic.Keys)
                     {
-                        var tmpS2 = tmpS1[key];
-                        foreach (var key2 in tmpS2.Keys)
+                        var numberDic = betNumberDic[key];
+                        foreach (var key2 in numberDic.Keys)
                         {
                             if (item.IsSkip(key2, true))
                             {
                                 continue;
                             }
                             string methodID = GetPlayMethodID(item.Type, item.Play);
-                            var numberList = item.GetPTNumberList(tmpS2[key2]);
-                            int codeCount = CommFunc.GetBetsCodeCount(item.GetPTNumberList(tmpS2[key2]), item.Play, item.RXWZ);
+                            var numberList = item.GetPTNumberList(numberDic[key2]);
+                            int codeCount = CommFunc.GetBetsCodeCount(item.GetPTNumberList(numberDic[key2]), item.Play, item.RXWZ);
                             decimal betTimes = (decimal)item.AutoTimes(key2, true);
                             decimal betUnit = GetUnitMoney(item.UnitType);
                             decimal amount = betTimes * codeCount * betUnit;
                             int solo = 0;
-                            string key2222 = $"{WebHelper.Agent.AccountData.PTID}_{item.Type}_{item.Play}";
-                            SoloDic.TryGetValue(key2222, out solo);
+                            string soloKey = $"{WebHelper.Agent.AccountData.PTID}_{item.Type}_{item.Play}";
+                            SoloDic.TryGetValue(soloKey, out solo);
                             bool isSolo = false;
                             if (solo > 0 && codeCount <= solo)
                             {
@@ -370,33 +368,31 @@ namespace IntelligentPlanning
                 };
                 string postData = v6.ToJson();
 
-                string COOKIE = pUrl;
-
-                System.Net.HttpStatusCode statusCode = HttpHelper.GetResponse(ref Response, pUrl, "POST", postData, COOKIE, WebHelper.Agent.BetsTimeout, "UTF-8", true, "", true);
+                System.Net.HttpStatusCode statusCode = HttpHelper.GetResponse(ref response, pUrl, "POST", postData, pUrl, WebHelper.Agent.BetsTimeout, "UTF-8", true, "", true);
                 V6BetResult result = null;
                 try
                 {
-                    result = JsonConvert.DeserializeObject<V6BetResult>(Response);
+                    result = JsonConvert.DeserializeObject<V6BetResult>(response);
                 }
                 catch (Exception)
                 {
                 }
                 if (statusCode == System.Net.HttpStatusCode.Unauthorized)
                 {
-                    AgainLoginMain(WebHelper.Agent.AppConfig.Lottery.Type, Response, 10, false);
+                    AgainLoginMain(WebHelper.Agent.AppConfig.Lottery.Type, response, 10, false);
                     return false;
                 }
                 if (statusCode != System.Net.HttpStatusCode.OK)
                 {
                     pHint = result != null ? result.message : "";
-                    WebLogAgent.Error("投注报错: " + WebHelper.Agent.CurrentPlatform.Expect + " " + Response);
+                    WebLogAgent.Error("投注报错: " + WebHelper.Agent.CurrentPlatform.Expect + " " + response);
                     return false;
                 }
                 else
                 {
                     if (result == null || !result.message.Contains("下注成功"))
                     {
-                        pHint = result != null ? result.message : Response;
+                        pHint = result != null ? result.message : response;
                         return false;
                     }
                     return true;
@@ -421,9 +417,9 @@ namespace IntelligentPlanning
                     var tmpList = new List<string>();
                     for (int i = 0; i < pNumberList.Count; i++)
                     {
-                        string tmpStr1 = pNumberList[i];
-                        tmpStr1 = string.Join("", tmpStr1.ToCharArray().Select(t => t.ToString()).ToArray());
-                        tmpList.Add(tmpStr1);
+                        string number = pNumberList[i];
+                        number = string.Join("", number.ToCharArray().Select(t => t.ToString()).ToArray());
+                        tmpList.Add(number);
                     }
                     result = CommFunc.JoinNumbers(tmpList, ",");
                     result = result.Replace("*", "");

@@ -55,79 +55,79 @@ namespace Utility
             }
             var url = string.Join(".", lines);
             // The token is read only here, so a new token takes effect only after another Start.
-            var url2 = "wss://" + url + "/?token=" + IntelligentPlanning.HttpHelper.BetsToken;
-            ws = new WebSocket(url2);
+            var wsUrl = "wss://" + url + "/?token=" + IntelligentPlanning.HttpHelper.BetsToken;
+            ws = new WebSocket(wsUrl);
 
             ws.OnMessage += (sender, e) =>
             {
-                var messaage = JsonConvert.DeserializeObject<Models.VELTERIX.V6WebSocketMessage>(e.Data);
+                var message = JsonConvert.DeserializeObject<Models.VELTERIX.V6WebSocketMessage>(e.Data);
 
                 // Only messages whose type contains "lottery" go on to update rounds or the saved
                 // file.
-                if (!messaage.message.type.Contains("lottery"))
+                if (!message.message.type.Contains("lottery"))
                     return;
 
                 string expect;
-                string LotteryName = string.Empty;
+                string lotteryName = string.Empty;
                 string periods = string.Empty;
 
                 // A type outside the three cases still stores next_periods, under an empty name.
-                if (!string.IsNullOrEmpty(messaage.message.next_periods))
+                if (!string.IsNullOrEmpty(message.message.next_periods))
                 {
-                    switch (messaage.message.type)
+                    switch (message.message.type)
                     {
                         case "lottery1_wsds":
-                            LotteryName = LotteryType.V6HASHFFC.ToString();
+                            lotteryName = LotteryType.V6HASHFFC.ToString();
                             break;
                         case "lottery3_wsds":
-                            LotteryName = LotteryType.V6HASH3FC.ToString();
+                            lotteryName = LotteryType.V6HASH3FC.ToString();
                             break;
                         case "lottery5_wsds":
-                            LotteryName = LotteryType.V6HASH5FC.ToString();
+                            lotteryName = LotteryType.V6HASH5FC.ToString();
                             break;
                         default:
                             break;
                     }
-                    expectDic[LotteryName] = messaage.message.next_periods;
-                    periods = messaage.message.periods;
+                    expectDic[lotteryName] = message.message.next_periods;
+                    periods = message.message.periods;
                 }
 
                 // The log blocks are checked in this order. When several are present, the last one
-                // sets LotteryName and periods.
-                if (messaage.message.lottery_log05 != null)
+                // sets lotteryName and periods.
+                if (message.message.lottery_log05 != null)
                 {
-                    LotteryName = LotteryType.V6HASHHFC.ToString();
-                    expectDic[LotteryName] = messaage.message.lottery_log05.next_periods;
-                    periods = messaage.message.lottery_log05.periods;
+                    lotteryName = LotteryType.V6HASHHFC.ToString();
+                    expectDic[lotteryName] = message.message.lottery_log05.next_periods;
+                    periods = message.message.lottery_log05.periods;
                 }
-                if (messaage.message.lottery_log033 != null)
+                if (message.message.lottery_log033 != null)
                 {
-                    LotteryName = LotteryType.V6TRXHFC.ToString();
-                    expectDic[LotteryName] = messaage.message.lottery_log033.next_periods;
-                    periods = messaage.message.lottery_log033.periods;
+                    lotteryName = LotteryType.V6TRXHFC.ToString();
+                    expectDic[lotteryName] = message.message.lottery_log033.next_periods;
+                    periods = message.message.lottery_log033.periods;
                 }
-                if (messaage.message.lottery_log103 != null)
+                if (message.message.lottery_log103 != null)
                 {
-                    LotteryName = LotteryType.V6TRXFFC.ToString();
-                    expectDic[LotteryName] = messaage.message.lottery_log103.next_periods;
-                    periods = messaage.message.lottery_log103.periods;
+                    lotteryName = LotteryType.V6TRXFFC.ToString();
+                    expectDic[lotteryName] = message.message.lottery_log103.next_periods;
+                    periods = message.message.lottery_log103.periods;
                 }
-                if (messaage.message.lottery_log303 != null)
+                if (message.message.lottery_log303 != null)
                 {
-                    LotteryName = LotteryType.V6TRX3FC.ToString();
-                    expectDic[LotteryName] = messaage.message.lottery_log303.next_periods;
-                    periods = messaage.message.lottery_log303.periods;
+                    lotteryName = LotteryType.V6TRX3FC.ToString();
+                    expectDic[lotteryName] = message.message.lottery_log303.next_periods;
+                    periods = message.message.lottery_log303.periods;
                 }
-                if (messaage.message.lottery_log503 != null)
+                if (message.message.lottery_log503 != null)
                 {
-                    LotteryName = LotteryType.V6TRX5FC.ToString();
-                    expectDic[LotteryName] = messaage.message.lottery_log503.next_periods;
-                    periods = messaage.message.lottery_log503.periods;
+                    lotteryName = LotteryType.V6TRX5FC.ToString();
+                    expectDic[lotteryName] = message.message.lottery_log503.next_periods;
+                    periods = message.message.lottery_log503.periods;
                 }
 
                 // Only a message for the configured game reaches the planner, and expect is the
                 // next round stored for that game.
-                if (LotteryName.Equals(WebHelper.Agent.AppConfig.Lottery.Type.ToString())
+                if (lotteryName.Equals(WebHelper.Agent.AppConfig.Lottery.Type.ToString())
                     && expectDic.TryGetValue(WebHelper.Agent.AppConfig.Lottery.Type.ToString(), out expect))
                 {
                     backgroundWorker = new BackgroundWorker();
@@ -145,11 +145,11 @@ namespace Utility
                                 // line.
                                 if (!WebHelper.Agent.SendingPlanList.Any(t => t.CurrentExpect.Equals(WebHelper.Agent.CurrentPlatform.Expect)))
                                 {
-                                    string judge = $"{periods}\t{messaage.message.last5_num}";
-                                    Console.WriteLine(judge);
+                                    string openCode = $"{periods}\t{message.message.last5_num}";
+                                    Console.WriteLine(openCode);
                                     WebHelper.Agent.CurrentPlatform.Expect = expect;
                                     CommFunc.NextExpect = WebHelper.Agent.CurrentPlatform.Expect;
-                                    WebHelper.Agent.LotteryData.SetOpenCode(judge);
+                                    WebHelper.Agent.LotteryData.SetOpenCode(openCode);
                                     return;
                                 }
                                 n++;

@@ -69,7 +69,7 @@ namespace Utility
                         throw (new Exception("Can't Read 1"));
                     }
                     // Rebuilds the length little-endian, so bytes 10 00 00 00 00 00 00 00 give 16.
-                    outSize |= ((long)(byte)v) << (8 * i);
+                    outSize |= ((long)v) << (8 * i);
                 }
                 //(减去首5区块字节和uncompressed size(8字节))=input->position后面都是真实压缩内容
                 long compressedSize = input.Length - input.Position;
