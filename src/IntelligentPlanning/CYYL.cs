@@ -295,7 +295,7 @@ namespace IntelligentPlanning
                                 var ptNumberList = plan.GetPTNumberList(info[key2]);
 
                                 int times = Convert.ToInt32(plan.AutoTimes(key2, true));
-                                int betCount = CommFunc.GetBetsCodeCount(plan.GetPTNumberList(info[key2]), plan.Play, plan.RXWZ);
+                                int betCount = CommFunc.GetBetsCodeCount(ptNumberList, plan.Play, plan.RXWZ);
 
                                 decimal betAmount = times * betCount * unitMoney;
                                 var sAllprize = GetPrize(firstPlan.Type, plan.Play);

@@ -325,7 +325,7 @@ namespace IntelligentPlanning
                             }
                             string methodID = GetPlayMethodID(item.Type, item.Play);
                             var numberList = item.GetPTNumberList(numberDic[key2]);
-                            int codeCount = CommFunc.GetBetsCodeCount(item.GetPTNumberList(numberDic[key2]), item.Play, item.RXWZ);
+                            int codeCount = CommFunc.GetBetsCodeCount(numberList, item.Play, item.RXWZ);
                             decimal betTimes = (decimal)item.AutoTimes(key2, true);
                             decimal betUnit = GetUnitMoney(item.UnitType);
                             decimal amount = betTimes * codeCount * betUnit;
